@@ -1,5 +1,5 @@
-// The game's scene built in code, as Unity would load it from the scene file; the example and
-// the tests share it. Blank sprites and clips stand for the art.
+// The game's scene built in code, as Unity would load it from the scene file, for the example
+// and the tests. Blank sprites and clips stand for the art.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -17,15 +17,14 @@ public class GameScene
     public GameObject starter;
     public DisableParent bridge;
 
-    // A new scene: what an earlier one left goes, but for DontDestroyOnLoad objects.
     public GameScene()
     {
         Engine.LoadScene();
         GameObject screen = Make("CarSelectionScreen", null, typeof(Image));
         selection = Make("CarSelectionManager", null, typeof(AudioSource), typeof(CarSelectionManager)).GetComponent<CarSelectionManager>();
-        selection.buyClip = new AudioClip { name = "buy", length = 0.5f };
-        selection.carselectClip = new AudioClip { name = "select", length = 0.5f };
-        selection.btnClick = new AudioClip { name = "click", length = 0.2f };
+        selection.buyClip = new AudioClip();
+        selection.carselectClip = new AudioClip();
+        selection.btnClick = new AudioClip { length = 0.2f };
         selection.coinTxt = Make("CoinText", screen.transform, typeof(Text)).GetComponent<Text>();
         selection.videoButton = Make("VideoButton", screen.transform);
         scroll = Make("CarPages", screen.transform, typeof(ScrollSnapRect)).GetComponent<ScrollSnapRect>();
@@ -49,7 +48,6 @@ public class GameScene
         ui.gameOverPanel.SetActive(false);
         ui.coinTxt = Make("CoinText", null, typeof(Text)).GetComponent<Text>();
 
-        // The joystick's background is 200 points wide at screen point (150, 150).
         joystick = Make("Joystick", null, typeof(RectTransform), typeof(FixedJoystick)).GetComponent<FixedJoystick>();
         joystick.background = (RectTransform)joystick.transform;
         joystick.background.position = new Vector3(150, 150, 0);
@@ -63,44 +61,38 @@ public class GameScene
         Make("Light", player.transform, typeof(Animator));
         car.smoke = Make("Smoke", player.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
         Make("PoliceLight", player.transform, typeof(SpriteRenderer), typeof(Animator));
-        car.carSprite = Enumerable.Range(1, 9).Select(i => new Sprite { name = "car" + i }).ToArray();
+        car.carSprite = Enumerable.Range(1, 9).Select(i => new Sprite()).ToArray();
         car.policeLightSprite = new Sprite { name = "police" };
         car.ambulanceLightSprite = new Sprite { name = "ambulance" };
         car.container = container;
         car.coinParticle = Make("CoinParticle", null, typeof(ParticleSystem));
         car.coinAudio = Make("CoinAudio", null, typeof(AudioSource)).GetComponent<AudioSource>();
-        car.hitclip = new AudioClip { name = "hit", length = 1f };
+        car.hitclip = new AudioClip();
 
         mainCamera = Make("Main Camera", null, typeof(Camera), typeof(CameraFollow));
         background = Make("Background", null, typeof(Image), typeof(BGColorManagement)).GetComponent<BGColorManagement>();
-        background.colors = new[] { new Color(0.2f, 0.6f, 0.9f), new Color(0.9f, 0.5f, 0.3f), new Color(0.4f, 0.8f, 0.4f) };
+        background.colors = new[] { new Color(0.2f, 0.6f, 0.9f), new Color(0.9f, 0.5f, 0.3f) };
 
         // Road pieces 6.4 long: root (RoadParent) > track > 0 the next-piece trigger, 1 the
         // Destroyer, 2 the edge, 3 a speed breaker, 4 a coin. Only the first is laid at start.
         car.path = new GameObject[3];
         for (int i = 0; i < car.path.Length; i++)
         {
-            GameObject root = Make("Road" + i, null, typeof(RoadParent));
-            Transform track = Make("Track", root.transform, typeof(SpriteRenderer)).transform;
-            Place(Make("Next", track, typeof(EdgeCollider2D)), "EndRoad", 0f, 3.2f);
-            Place(Make("Destroyer", track, typeof(EdgeCollider2D)), "EndRoad", 0f, 6.4f);
-            Place(Make("Edge", track, typeof(EdgeCollider2D)), "Road", 1.5f, 0f);
-            Place(Make("SpeedBreaker", track, typeof(EdgeCollider2D)), "SpeedBreaker", 0f, 5f);
-            GameObject coin = Place(Make("Coin", track, typeof(SpriteRenderer), typeof(PolygonCollider2D)), "Coin", 0f, 2f);
-            root.GetComponent<RoadParent>().coins = new[] { coin };
-            root.SetActive(i == 0);
-            car.path[i] = root;
+            car.path[i] = Make("Road" + i, null, typeof(RoadParent));
+            Transform track = Make("Track", car.path[i].transform, typeof(SpriteRenderer)).transform;
+            Make("Next", track, "EndRoad", 3.2f, typeof(EdgeCollider2D));
+            Make("Destroyer", track, "EndRoad", 6.4f, typeof(EdgeCollider2D));
+            Make("Edge", track, "Road", 0f, typeof(EdgeCollider2D));
+            Make("SpeedBreaker", track, "SpeedBreaker", 5f, typeof(EdgeCollider2D));
+            car.path[i].GetComponent<RoadParent>().coins = new[] { Make("Coin", track, "Coin", 2f, typeof(SpriteRenderer), typeof(PolygonCollider2D)) };
+            car.path[i].SetActive(i == 0);
         }
-        starter = Place(Make("Starter", null, typeof(EdgeCollider2D)), "Starter", 0f, -1f);
+        starter = Make("Starter", null, "Starter", -1f, typeof(EdgeCollider2D));
 
-        // A bridge: leaving its exit trigger turns the deck's colliders off and the top's on.
         GameObject deck = Make("Bridge", null, typeof(SpriteRenderer), typeof(EdgeCollider2D), typeof(EdgeCollider2D));
         bridge = Make("BridgeExit", deck.transform, typeof(EdgeCollider2D), typeof(DisableParent)).GetComponent<DisableParent>();
         bridge.enableCollider = Make("BridgeTop", null, typeof(EdgeCollider2D), typeof(EdgeCollider2D));
-        foreach (EdgeCollider2D edge in bridge.enableCollider.GetComponents<EdgeCollider2D>())
-        {
-            edge.enabled = false;
-        }
+        bridge.enableCollider.GetComponents<EdgeCollider2D>().ToList().ForEach(edge => edge.enabled = false);
 
         Make("PremiumFeaturesManager", null, typeof(PremiumFeaturesManager));
         Make("GameManager", null, typeof(GameManager));
@@ -113,10 +105,11 @@ public class GameScene
         return go;
     }
 
-    static GameObject Place(GameObject go, string tag, float x, float y)
+    static GameObject Make(string name, Transform parent, string tag, float y, params Type[] components)
     {
+        GameObject go = Make(name, parent, components);
         go.tag = tag;
-        go.transform.localPosition = new Vector3(x, y, 0);
+        go.transform.localPosition = new Vector3(0, y, 0);
         return go;
     }
 }
