@@ -98,6 +98,9 @@ public class GameScene
         Make("GameManager", null, typeof(GameManager));
     }
 
+    // The physics engine's report of the car meeting that object's collider.
+    public void Touch(string message, Transform other) => car.gameObject.SendMessage(message, other.GetComponent<Collider2D>());
+
     static GameObject Make(string name, Transform parent, params Type[] components)
     {
         GameObject go = new GameObject(name, components);

@@ -54,11 +54,10 @@ public static class Program
         for (int i = 0; i < count; i++) Engine.Frame(0.02f);
     }
 
-    // The physics engine's report of the car meeting that object's collider.
     static void Touch(string message, Transform other)
     {
         Say($"{message}: {other.gameObject.name} ({other.gameObject.tag})");
-        scene.car.gameObject.SendMessage(message, other.GetComponent<Collider2D>());
+        scene.Touch(message, other);
     }
 
     static void Say(string text) => System.Console.WriteLine("* " + text);

@@ -37,10 +37,10 @@ public class CarTests : GameTest
     public void EndRoadLaysAnotherPieceAheadAndTheDestroyerRecyclesItsOwn()
     {
         Frames(1);
-        Touch("OnTriggerEnter2D", Road(0));
+        scene.Touch("OnTriggerEnter2D", Road(0));
         Assert.Equal(6.4f, car.path.Single(p => p != car.path[0] && p.activeSelf).transform.position.y, 3);
-        Touch("OnTriggerEnter2D", Road(4));
-        Touch("OnTriggerEnter2D", Road(1));
+        scene.Touch("OnTriggerEnter2D", Road(4));
+        scene.Touch("OnTriggerEnter2D", Road(1));
         Assert.False(car.path[0].activeSelf);
         Assert.True(Road(4).GetComponent<SpriteRenderer>().enabled && Road(4).GetComponent<Collider2D>().enabled);
     }
@@ -49,7 +49,7 @@ public class CarTests : GameTest
     public void CoinIsCountedHiddenAndSparkles()
     {
         Frames(1);
-        Touch("OnTriggerEnter2D", Road(4));
+        scene.Touch("OnTriggerEnter2D", Road(4));
         Assert.True(PlayerPrefs.GetInt("Coins") == 1 && scene.ui.coinTxt.text == "1");
         Assert.False(Road(4).GetComponent<SpriteRenderer>().enabled || Road(4).GetComponent<Collider2D>().enabled);
         Assert.Equal(Road(4).position, car.coinParticle.transform.position);
@@ -64,7 +64,7 @@ public class CarTests : GameTest
         Frames(1);
         scene.ui.OnPlayBtn();
         if (speedBreaker) car.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(Road(3).gameObject));
-        else Touch("OnTriggerEnter2D", Road(2));
+        else scene.Touch("OnTriggerEnter2D", Road(2));
         Frames(30);
         AudioSource au = car.GetComponent<AudioSource>();
         Assert.True(au.clip == car.hitclip && au.isPlaying && au.volume == 1f && car.GetComponent<ParticleSystem>().isPlaying);
@@ -76,11 +76,11 @@ public class CarTests : GameTest
     public void TheStarterTurnsToRoadOnlyOnceTheSelectionCloses()
     {
         Frames(1);
-        Touch("OnTriggerExit2D", scene.starter.transform);
+        scene.Touch("OnTriggerExit2D", scene.starter.transform);
         Assert.Equal("Starter", scene.starter.tag);
         scene.ui.isCarSelection = false;
         Frames(1);
-        Touch("OnTriggerExit2D", scene.starter.transform);
+        scene.Touch("OnTriggerExit2D", scene.starter.transform);
         Assert.Equal("Road", scene.starter.tag);
     }
 

@@ -33,8 +33,5 @@ public abstract class GameTest
     // The first road piece's track: 0 next, 1 Destroyer, 2 edge, 3 speed breaker, 4 coin.
     protected Transform Road(int child) => car.path[0].transform.GetChild(0).GetChild(child);
 
-    // The physics engine's report of the car meeting that object's collider.
-    protected void Touch(string message, Transform other) => car.gameObject.SendMessage(message, other.GetComponent<Collider2D>());
-
     protected CarSelect Car(int index) => car.container.transform.GetChild(index).GetComponent<CarSelect>();
 }
