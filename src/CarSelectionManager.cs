@@ -48,7 +48,7 @@ public class CarSelectionManager : MonoBehaviour
 
         // Rewrites the label only when the saved balance differs, so coins granted elsewhere (such
         // as by a video reward) show up without a refresh call.
-        if (""+coinTxt.text != PlayerPrefs.GetInt("Coins").ToString())
+        if (coinTxt.text != PlayerPrefs.GetInt("Coins").ToString())
         {
             coinTxt.text = PlayerPrefs.GetInt("Coins").ToString();
         }
