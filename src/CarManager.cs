@@ -151,7 +151,7 @@ public class CarManager : MonoBehaviour
                 GameObject go = path[Random.Range(0, path.Length)];
                 // Rerolls until it differs from the current road's root, so the same piece is
                 // never placed on top of itself; with only one path entry this never ends.
-                while (go == other.transform.parent.transform.parent.gameObject)
+                while (go == other.transform.parent.parent.gameObject)
                 {
                     go = path[Random.Range(0, path.Length)];
                 }
