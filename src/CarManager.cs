@@ -119,7 +119,7 @@ public class CarManager : MonoBehaviour
                 }
             }
             // Translate is in local space, so the car always moves along its own facing.
-            transform.Translate(new Vector3(0, 1, 0) * moveSpeed * Time.deltaTime);
+            transform.Translate(Vector3.up * moveSpeed * Time.deltaTime);
         }
         else if (lightanim.enabled)
         {
